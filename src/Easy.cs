@@ -1,10 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using DG.Tweening;
 using UnityEngine.UI;
-using DG.Tweening.Plugins.Options;
 
 
 
@@ -716,7 +713,7 @@ public class easy : MonoBehaviour {
         Debug.Log("bot_Shoot");
         scriptplayer.life--;
         GameManager.me.money = 0;
-        if (life <= 0) {
+        if (scriptplayer.life <= 0) {
 
 
             // tuer le joueur :
