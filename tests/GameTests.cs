@@ -131,11 +131,16 @@ public class GameTests
         Assert.Equal(Setup.Points("Finish")[0], Setup.Find("Other(Clone)").transform.position);
     }
 
-    static void Swipe(float dx, float dy)
+    static void Drag(float dx, float dy)
     {
         Setup.Pointer(640, 360, true);
         Setup.Pointer(640 + dx, 360 + dy, true);
         Setup.Pointer(640 + dx, 360 + dy, true);
+    }
+
+    static void Swipe(float dx, float dy)
+    {
+        Drag(dx, dy);
         Setup.Pointer(640 + dx, 360 + dy, false);
     }
 
@@ -143,15 +148,15 @@ public class GameTests
     public void Swipes_set_the_drag_flags_for_a_tenth_of_a_second()
     {
         easy game = Setup.Started();
-        Swipe(-100, 0);
-        Assert.True(game.drag_left);
-        Assert.Equal(180, game.drag_float, 3);
+        Drag(0, 100);
+        Assert.False(game.drag_up);
+        Setup.Pointer(640, 460, false);
+        Assert.True(game.drag_up);
+        Assert.Equal(90, game.drag_float, 3);
         Level.Play(0.1f);
-        Assert.False(game.drag_left);
+        Assert.False(game.drag_up);
         game.Drag_always = true;
-        Setup.Pointer(640, 360, true);
-        Setup.Pointer(640, 460, true);
-        Setup.Pointer(640, 460, true);
+        Drag(0, 100);
         Assert.True(game.drag_up);
         Assert.Equal(100, game.Drag_vector.y);
     }
