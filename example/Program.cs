@@ -30,8 +30,7 @@ public static class Level
         character.AddComponent<Animator>();
         character.AddComponent<Basic_anim>();
         character.AddComponent<NavMeshAgent>();
-        GameManager.choice[] choices = { new GameManager.choice { iam = character } };
-        new GameObject("GameManager").AddComponent<GameManager>().perso = choices.ToList();
+        new GameObject("GameManager").AddComponent<GameManager>().perso = new List<GameManager.choice> { new GameManager.choice { iam = character } };
         new GameObject("Inventory").AddComponent<invo>().panel = new GameObject("Inventory panel");
 
         var game = new GameObject("Game").AddComponent<easy>();
