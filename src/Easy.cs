@@ -272,7 +272,7 @@ public class easy : MonoBehaviour {
     {
         GameObject gos = start_pos[GameManager.me.inlevel % start_pos.Length];
         GameObject player = Instantiate(GameManager.me.perso[GameManager.me.inperso].iam,                         //////////////////////////LA IAM 
-                                                Vector3.zero, gos.transform.rotation) as GameObject;
+                                                gos.transform.position, gos.transform.rotation) as GameObject;
 
         player.GetComponent<Basic_anim>().iam = iam_int;
         iam = player;
@@ -603,7 +603,8 @@ public class easy : MonoBehaviour {
         if (isfinish) { return; }
         GameObject bot_select = bot[Random.Range(0, bot.Length)];
 
-        GameObject player = Instantiate(bot_select, targetspawn[Random.Range(0, targetspawn.Length)].transform.position, targetspawn[Random.Range(0, targetspawn.Length)].transform.rotation) as GameObject;
+        GameObject spawn = targetspawn[Random.Range(0, targetspawn.Length)];
+        GameObject player = Instantiate(bot_select, spawn.transform.position, spawn.transform.rotation) as GameObject;
 
         if (player.GetComponent<Basic_anim>())
         {
@@ -1025,6 +1026,7 @@ public class easy : MonoBehaviour {
 
     void LateUpdate()
     {
+        canchange = false;
     }
 
 }

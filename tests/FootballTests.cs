@@ -141,7 +141,7 @@ public class FootballTests
     public void Goal_arrow_points_at_objend_from_iam_and_hides_without_them()
     {
         easy game = Setup.Started();
-        game.objend.transform.position = new Vector3(3, 0, 3);
+        game.objend.transform.position = game.iam.transform.position + new Vector3(3, 0, 3);
         Engine.Step(Level.dt);
         flechelook arrow = Setup.Find("Arrow").GetComponent<flechelook>();
         Assert.Equal(315f, arrow.rec.eulerAngles.z, 2);

@@ -77,6 +77,7 @@ public class GameTests
         Assert.Same(game.player, game.iam);
         Assert.Same(game.player.GetComponent<Basic_anim>(), game.scriptplayer);
         Assert.Equal(2, game.scriptplayer.iam);
+        Assert.Equal(game.start_pos[0].transform.position, game.player.transform.position);
     }
 
     [Fact]
@@ -282,6 +283,9 @@ public class GameTests
         Assert.True(game.cam_player.activeSelf && game.Control_player.activeSelf && game.player.activeSelf);
         Assert.Equal(game.pos_out.transform.position, game.player.transform.position);
         Assert.Same(game.player, game.iam);
+        Engine.Step(Level.dt);
+        game.ChangeCam();
+        Assert.True(game.is_on && game.cam_car.activeSelf);
     }
 
     [Fact]
