@@ -132,7 +132,7 @@ public class easy : MonoBehaviour {
 
             // lance une pop en explosion ...
 
-            GameObject bum = Instantiate(repop1, pos, Quaternion.identity) as GameObject;
+            Instantiate(repop1, pos, Quaternion.identity);
 
 
         }
@@ -150,7 +150,7 @@ public class easy : MonoBehaviour {
 
             // lance une pop en explosion ...
 
-            GameObject boum = Instantiate(repop2, pos, Quaternion.identity) as GameObject;
+            Instantiate(repop2, pos, Quaternion.identity);
 
 
         }
@@ -258,7 +258,7 @@ public class easy : MonoBehaviour {
     {
 
         GameObject gos = start_pos[0];
-        GameObject player = Instantiate(GameManager.me.car[GameManager.me.incar].iam, gos.transform.position, gos.transform.rotation) as GameObject;
+        GameObject player = Instantiate(GameManager.me.car[GameManager.me.incar].iam, gos.transform.position, gos.transform.rotation);
         iam = player;
         player.name = "Car";
         objend.transform.position = bonus[Random.Range(0, bonus.Length)].transform.position;
@@ -272,7 +272,7 @@ public class easy : MonoBehaviour {
     {
         GameObject gos = start_pos[GameManager.me.inlevel % start_pos.Length];
         GameObject player = Instantiate(GameManager.me.perso[GameManager.me.inperso].iam,                         //////////////////////////LA IAM 
-                                                gos.transform.position, gos.transform.rotation) as GameObject;
+                                                gos.transform.position, gos.transform.rotation);
 
         player.GetComponent<Basic_anim>().iam = iam_int;
         iam = player;
@@ -290,7 +290,7 @@ public class easy : MonoBehaviour {
         start_pos = GameObject.FindGameObjectsWithTag("Finish");
         GameObject gos = start_pos[0];
         GameObject BossPrefab = Instantiate(GameManager.me.perso[GameManager.me.inlevel % GameManager.me.perso.Count].iam,         //////////////////////////LA IAM 
-                                                gos.transform.position, gos.transform.rotation) as GameObject;
+                                                gos.transform.position, gos.transform.rotation);
         BossPrefab.name = "Boss";
         boss = BossPrefab;
         scriptboss = BossPrefab.GetComponent<Basic_anim>();
@@ -490,7 +490,7 @@ public class easy : MonoBehaviour {
 
         drag_float = gesture.GetSwipeOrDragAngle();
         Drag_vector = Vector2.zero;
-        Debug.Log("" + gesture.swipe.ToString());
+        Debug.Log(gesture.swipe.ToString());
         if (gesture.swipe.ToString() == "Left")
         {
             drag_left = true;
@@ -554,8 +554,7 @@ public class easy : MonoBehaviour {
         if (!isfinish)
         {
 
-            Vector3 S = gesture.position;
-            RaycastHit hit; Ray ray = Camera.main.ScreenPointToRay((Vector3)S);
+            RaycastHit hit; Ray ray = Camera.main.ScreenPointToRay(gesture.position);
 
             if (Physics.Raycast(ray, out hit, 5000f, layer_ground.value))
             {
@@ -604,7 +603,7 @@ public class easy : MonoBehaviour {
         GameObject bot_select = bot[Random.Range(0, bot.Length)];
 
         GameObject spawn = targetspawn[Random.Range(0, targetspawn.Length)];
-        GameObject player = Instantiate(bot_select, spawn.transform.position, spawn.transform.rotation) as GameObject;
+        GameObject player = Instantiate(bot_select, spawn.transform.position, spawn.transform.rotation);
 
         if (player.GetComponent<Basic_anim>())
         {
@@ -778,7 +777,7 @@ public class easy : MonoBehaviour {
     IEnumerator dynamit()
     {
 
-        GameObject obj = Instantiate(Grenade, player.transform.position, Quaternion.identity) as GameObject;
+        Instantiate(Grenade, player.transform.position, Quaternion.identity);
 
 
         yield return new WaitForSeconds(1f);
