@@ -257,10 +257,10 @@ public class easy : MonoBehaviour {
     public void Create_car()
     {
 
-        GameObject gos = start_pos[0];
-        GameObject player = Instantiate(GameManager.me.car[GameManager.me.incar].iam, gos.transform.position, gos.transform.rotation);
-        iam = player;
-        player.name = "Car";
+        GameObject spawn = start_pos[0];
+        GameObject new_car = Instantiate(GameManager.me.car[GameManager.me.incar].iam, spawn.transform.position, spawn.transform.rotation);
+        iam = new_car;
+        new_car.name = "Car";
         objend.transform.position = bonus[Random.Range(0, bonus.Length)].transform.position;
     }
 
@@ -270,9 +270,9 @@ public class easy : MonoBehaviour {
 
     public void Create_Perso(int iam_int)
     {
-        GameObject gos = start_pos[GameManager.me.inlevel % start_pos.Length];
+        GameObject spawn = start_pos[GameManager.me.inlevel % start_pos.Length];
         GameObject player = Instantiate(GameManager.me.perso[GameManager.me.inperso].iam,                         //////////////////////////LA IAM 
-                                                gos.transform.position, gos.transform.rotation);
+                                                spawn.transform.position, spawn.transform.rotation);
 
         player.GetComponent<Basic_anim>().iam = iam_int;
         iam = player;
@@ -288,13 +288,13 @@ public class easy : MonoBehaviour {
 
 
         start_pos = GameObject.FindGameObjectsWithTag("Finish");
-        GameObject gos = start_pos[0];
-        GameObject BossPrefab = Instantiate(GameManager.me.perso[GameManager.me.inlevel % GameManager.me.perso.Count].iam,         //////////////////////////LA IAM 
-                                                gos.transform.position, gos.transform.rotation);
-        BossPrefab.name = "Boss";
-        boss = BossPrefab;
-        scriptboss = BossPrefab.GetComponent<Basic_anim>();
-        BossPrefab.GetComponent<Basic_anim>().bot = true;
+        GameObject spawn = start_pos[0];
+        GameObject new_boss = Instantiate(GameManager.me.perso[GameManager.me.inlevel % GameManager.me.perso.Count].iam,         //////////////////////////LA IAM 
+                                                spawn.transform.position, spawn.transform.rotation);
+        new_boss.name = "Boss";
+        boss = new_boss;
+        scriptboss = new_boss.GetComponent<Basic_anim>();
+        new_boss.GetComponent<Basic_anim>().bot = true;
     }
 
     public void sound_click()
@@ -603,12 +603,12 @@ public class easy : MonoBehaviour {
         GameObject bot_select = bot[Random.Range(0, bot.Length)];
 
         GameObject spawn = targetspawn[Random.Range(0, targetspawn.Length)];
-        GameObject player = Instantiate(bot_select, spawn.transform.position, spawn.transform.rotation);
+        GameObject new_bot = Instantiate(bot_select, spawn.transform.position, spawn.transform.rotation);
 
-        if (player.GetComponent<Basic_anim>())
+        if (new_bot.GetComponent<Basic_anim>())
         {
-            player.GetComponent<Basic_anim>().iam = 0;
-            player.GetComponent<Basic_anim>().life = 4;
+            new_bot.GetComponent<Basic_anim>().iam = 0;
+            new_bot.GetComponent<Basic_anim>().life = 4;
 
         }
 
