@@ -15,17 +15,17 @@ public class flechelook : MonoBehaviour {
         if (easy.me.objend && easy.me.iam != null) { 
 
 
-        Vector3 ad = rec.eulerAngles;
+        Vector3 angles = rec.eulerAngles;
 
 
-        Vector3 spawnPosition = easy.me.objend.transform.position;
+        Vector3 goalPosition = easy.me.objend.transform.position;
         
-        Vector3 relativGoTargetVector = easy.me.iam.transform.InverseTransformPoint(spawnPosition);
-        float angle = Mathf.Atan2(relativGoTargetVector.x, relativGoTargetVector.z)* Mathf.Rad2Deg;
+        Vector3 relativeGoal = easy.me.iam.transform.InverseTransformPoint(goalPosition);
+        float angle = Mathf.Atan2(relativeGoal.x, relativeGoal.z)* Mathf.Rad2Deg;
 
-        ad .z = -angle;
+        angles.z = -angle;
 
-            rec.eulerAngles = ad;
+            rec.eulerAngles = angles;
             img.enabled = true;
         } else
         {

@@ -139,26 +139,26 @@ public class fooballamericain : MonoBehaviour {
     }
 	public void reactive() {
 		acti = false;
-		float ll = 1f;
-		// ll is 1 below speed 4, else 6.
+		float ahead = 1f;
+		// ahead is 1 below speed 4, else 6.
 		if(easy.me.Global_Speed >= 4)
-			ll = 6f;
+			ahead = 6f;
 		if(easy.me.Global_Speed >= 8)
-			ll = 6f;
-		Vector3 pp = follow.transform.position;
+			ahead = 6f;
+		Vector3 pos = follow.transform.position;
 
 		// The int Range excludes the max: at speed 5 the respawn is 21–25 ahead, x is -1 or 1.
-		pp.z += Random.Range(15, 20) + ll;
-		float dd = Random.Range(0, 2);
-		if(dd >= 1)
-			pp.x=1f;
+		pos.z += Random.Range(15, 20) + ahead;
+		float side = Random.Range(0, 2);
+		if(side >= 1)
+			pos.x=1f;
 		else
-			pp.x=-1f;
+			pos.x=-1f;
 		// Keeps defenders from respawning within 5 of the previous one.
-		if(Vector3.Distance(easy.me.last_pos, pp) < 5f)
-			pp.z+=5f;
-		easy.me.last_pos = pp;
-		gameObject.transform.position = pp;
+		if(Vector3.Distance(easy.me.last_pos, pos) < 5f)
+			pos.z+=5f;
+		easy.me.last_pos = pos;
+		gameObject.transform.position = pos;
 		easy.me.objend = null;
 		transform.root.GetComponent<Animator>().enabled = true;
 		foreach(Collider _col in col) {
